@@ -64,9 +64,8 @@ public class GameManagerGP : MonoBehaviour
 	{	
 		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		Screen.SetResolution(1280, 800, true);
-		// Only indices 0 to 4 are checked, so a stored "car" value outside that range leaves
-		// player null and the position setup below throws.
-		for(int i = 0; i <= 4; i++)
+		// Every vehicle index is checked, so each car the garage sells (0 to 7) appears.
+		for(int i = 0; i < BikeModels.Length; i++)
 		if (PlayerPrefs.GetInt ("car", 0) == i) {
 			BikeModels[i].SetActive(true);
 			player = BikeModels[i];

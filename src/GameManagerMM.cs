@@ -137,19 +137,15 @@ public GameObject MainMenuPanel;
 	public void BackButton(){
 		Asource.PlayOneShot (Aclip);
 		// Level selection goes back to the garage, and the garage goes back to the main menu.
-		// Leaving the garage hides all five vehicle previews, which assumes Players has at least
-		// five children.
+		// Leaving the garage hides every vehicle preview under Players.
 		if( LevelSelectionPanel.activeInHierarchy){
 		GaragePanel.SetActive (true);
 		LevelSelectionPanel.SetActive (false);
 		}else if (GaragePanel.activeInHierarchy){
 			MainMenuPanel.SetActive (true);
 		GaragePanel.SetActive (false);
-			Players.transform.GetChild(0).gameObject.SetActive(false);
-			Players.transform.GetChild(1).gameObject.SetActive(false);
-			Players.transform.GetChild(2).gameObject.SetActive(false);
-			Players.transform.GetChild(3).gameObject.SetActive(false);
-			Players.transform.GetChild(4).gameObject.SetActive(false);
+			for (int i = 0; i < Players.transform.childCount; i++)
+			Players.transform.GetChild(i).gameObject.SetActive(false);
 		}else if(notEnoughPricePanel.activeInHierarchy){
 			GaragePanel.SetActive(true);
 			notEnoughPricePanel.SetActive(false);
