@@ -271,9 +271,9 @@ public class JobTests
     {
         Game.Menu(("coins", 300), ("unlock", 4));
         Game.Run("click playerprefsdelete");
-        Assert.Equal(-3, PlayerPrefs.GetInt("coins", -1) + PlayerPrefs.GetInt("unlock", -1) + PlayerPrefs.GetInt("firstplay", -1));
+        Assert.All(new[] { "coins", "unlock", "firstplay" }, key => Assert.Equal(-1, PlayerPrefs.GetInt(key, -1)));
         Game.Level(1, ("coins", 300));
         Game.Run("click SettingsBtn", "click playerprefsdel");
-        Assert.Equal(-3, PlayerPrefs.GetInt("coins", -1) + PlayerPrefs.GetInt("unlocklevel", -1) + PlayerPrefs.GetInt("firstplay", -1));
+        Assert.All(new[] { "coins", "unlocklevel", "firstplay" }, key => Assert.Equal(-1, PlayerPrefs.GetInt(key, -1)));
     }
 }
