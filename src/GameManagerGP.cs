@@ -130,7 +130,7 @@ public class GameManagerGP : MonoBehaviour
 		else if(GamePausedPanel.activeInHierarchy){
 			if(Input.GetKeyDown(KeyCode.Escape)){
 				GamePausedPanel.SetActive(false);
-				Time.timeScale = 1;
+				Time.timeScale = StartPanel.activeInHierarchy ? 0 : 1;
 			}
 		}
 
@@ -257,7 +257,7 @@ public class GameManagerGP : MonoBehaviour
 	{	
 		GamePausedPanel.SetActive (false);
 		
-		Time.timeScale = 1f;
+		Time.timeScale = StartPanel.activeInHierarchy ? 0 : 1f;
 	}
 	public void PauseGameButton()
 	{	

@@ -12,8 +12,8 @@ public class LevelsUpdation : MonoBehaviour
     private void OnEnable()
     {
         // The bound is inclusive, so level 0 is always enabled, and an unlock value of 2 enables
-        // buttons 0 through 2. The unlock value must stay below levelButtons.Length.
-        for (int i = 0; i <= PlayerPrefs.GetInt("unlock",0); i++)
+        // buttons 0 through 2. An unlock value at or past the last button enables them all.
+        for (int i = 0; i <= PlayerPrefs.GetInt("unlock",0) && i < levelButtons.Length; i++)
         {
             levelButtons[i].GetComponent<UnityEngine.UI.Button>().interactable =
                 true;

@@ -111,6 +111,9 @@ public class JobTests
         Game.Run("click playButton", "click goButton", "click Level2");
         Assert.Equal(1, PlayerPrefs.GetInt("unlocklevel"));
         Assert.Equal("GP", Engine.SceneName);
+        Game.Menu(("unlock", 10));
+        Assert.DoesNotContain("Exception", Game.Run("click playButton", "click goButton"));
+        Assert.True(Commands.Find<UnityEngine.UI.Button>("Level10").interactable);
     }
 
     [Fact]
@@ -183,8 +186,12 @@ public class JobTests
     [Fact]
     public void Pause_ButtonsAndEscapeFreezeAndResume()
     {
-        Game.Level(2, ("unlock", 1));
-        Game.Run("click PauseGameButton");
+        Game.Menu(("unlock", 1));
+        Game.Run("click playButton", "click goButton", "click Level2", "key Escape", "click ResumeButton");
+        Assert.True(Game.Shown("StartPanel") && Time.timeScale == 0);
+        Game.Run("key Escape", "key Escape");
+        Assert.True(Game.Shown("StartPanel") && !Game.Shown("PausePanel") && Time.timeScale == 0);
+        Game.Run("click startButton", "click PauseGameButton");
         Assert.True(Game.Shown("PausePanel"));
         Assert.Equal("Level 2 paused", Game.Text("PauseText"));
         Assert.Equal(0, Time.timeScale);
