@@ -54,7 +54,7 @@ public class StorylineManager : MonoBehaviour
         while (true)
         {
             // One character per 0.04 s; a 100-character story takes about 4 seconds.
-            this.storylineText.text += string.Empty + storyLineCharArray[index];
+            this.storylineText.text += storyLineCharArray[index];
             // Stops after appending the last character, without a trailing wait.
             if (index == storyLineCharArray.Length - 1)
             {
